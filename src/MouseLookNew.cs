@@ -35,8 +35,7 @@ public class MouseLookNew : MonoBehaviour
     {
 
         // Read the mouse input axis
-        smrotationX -= Input.GetAxis("Mouse X") * sensitivityX;
-        // X is subtracted, which inverts horizontal mouse movement before it becomes yaw.
+        smrotationX += Input.GetAxis("Mouse X") * sensitivityX;
         smrotationY += Input.GetAxis("Mouse Y") * sensitivityY;
 
 

@@ -505,8 +505,8 @@ public class granular_synthesis_cloudy : MonoBehaviour {
 			if (measureCount % 32 == 0) { thirtyTwoBar++; }; if (measureCount % 64 == 0) { sixtyFourBar++; };
 			if (measureCount % 128 == 0) { oneTwentyEightBar++; };
 			// The bounds are checked once at the top of each beat. Several voices below can move
-			// the same index within one beat, which can take it further past these bounds before
-			// the next check.
+			// the same index within one beat, so the 17 and 19 voices also wrap pitchChooserUp
+			// from 24 back to 1, as this check and the next step would.
 			if (pitchChooserDown < 4) { pitchChooserDown = 20; };
 			if (pitchChooserUp > 23) { pitchChooserUp = 0; };
 
@@ -612,7 +612,7 @@ public class granular_synthesis_cloudy : MonoBehaviour {
 				}
 			// Restarting aud12 cuts off any note it is still holding from the previous trigger.
 			if (beatCount % 17 == 0) {
-				pitchChooserUp = pitchChooserUp + 1;
+				pitchChooserUp = pitchChooserUp % 24 + 1;
 				aud12.pitch = pitches[pitchChooserUp];
 				aud12.volume = Random.Range(0.45f, 0.8f); aud12.Play();
 				playPointInSpace = new Vector3(Random.Range(-15f, 15f), Random.Range(-15f, 15f), 0); transform.position = playPointInSpace;
@@ -626,7 +626,7 @@ public class granular_synthesis_cloudy : MonoBehaviour {
 				Destroy(GameObject.Find("spawned12-" + (sound12Count-1).ToString()));
 				}
 			if (beatCount % 19 == 0) {
-				pitchChooserUp = pitchChooserUp + 1;
+				pitchChooserUp = pitchChooserUp % 24 + 1;
 				aud12.pitch = pitches[pitchChooserUp];
 				aud12.volume = Random.Range(0.45f, 0.8f); aud12.Play();
 				playPointInSpace = new Vector3(Random.Range(-15f, 15f), Random.Range(-15f, 15f), 0); transform.position = playPointInSpace;

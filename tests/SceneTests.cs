@@ -154,6 +154,19 @@ public class SceneTests
     }
 
     [Fact]
+    public void BeatGoesOnPastBeat4590()
+    {
+        float[] pitches = Field<float[]>(player, "pitches");
+        for (int frame = 0; frame <= 4590; frame++)
+            Scene.Play(0.8f);
+        Assert.Equal("beat4590", Lines().Last(l => l.StartsWith("beat")));
+        Assert.Equal(pitches[1], player.aud12.pitch);
+        for (int frame = 0; frame < 10; frame++)
+            Scene.Play(0.8f);
+        Assert.Contains("beat4600", Lines());
+    }
+
+    [Fact]
     public void CubesGrowTurnAndMoveUnderTheContainer()
     {
         Scene.Play(Frame);
@@ -185,13 +198,13 @@ public class SceneTests
         look.maximumY = 10;
         Input.Move(60, 60);
         Scene.Play(Frame);
-        Assert.Equal(60 * look.Damping * Frame, Math.Abs(look.rotationX), 0.0001);
+        Assert.Equal(60 * look.Damping * Frame, look.rotationX, 0.0001);
         for (int i = 0; i < 600; i++)
             Scene.Play(Frame);
-        Assert.InRange(Math.Abs(look.rotationX), 59.9f, 60);
+        Assert.InRange(look.rotationX, 59.9f, 60);
         Assert.Equal(10, look.rotationY);
         Vector3 forward = look.transform.localRotation * Vector3.forward;
-        Assert.True(forward.y > 0);
+        Assert.True(forward.x > 0 && forward.y > 0, "looks right and up");
 
         Assert.Equal(10, MouseLookNew.ClampAngle(370, -360, 360));
         Assert.Equal(360, MouseLookNew.ClampAngle(800, -360, 360));
