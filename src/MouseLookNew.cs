@@ -27,7 +27,7 @@ public class MouseLookNew : MonoBehaviour
     void Start()
     {
         if (GetComponent<Rigidbody>())
-            GetComponent<Rigidbody>().freezeRotation = false;
+            GetComponent<Rigidbody>().freezeRotation = true;
         originalRotation = transform.localRotation;
     }
 
