@@ -19,7 +19,7 @@ public class GrainCube_Cloudy : MonoBehaviour
         rndY = Random.Range(1f, 9f);
         rndZ = 0;
 
-        // Z scale starts at zero and line 36 never adds to it, so cubes stay flat.
+        // Z scale starts at zero and Update never adds to it, so cubes stay flat.
         transform.localScale = new Vector3(0.01f, 0.01f, 0.0f);
 
         myRenderer = GetComponent<Renderer>();
